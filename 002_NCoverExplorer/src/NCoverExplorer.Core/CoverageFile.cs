@@ -5,12 +5,11 @@ using System.Xml.Linq;
 namespace NCoverExplorer.Core
 {
     /// <summary>
-    /// NCover coverage xml files merged into one document, and the coverage tree
-    /// module -> namespace -> class -> method built from it.
+    /// Coverage files merged, and their tree module -> namespace -> class -> method.
     /// </summary>
     public class CoverageFile
     {
-        // The attributes that match a module, a method and a sequence point when files are merged.
+        // The attributes that match a module, a method and a sequence point.
         private static readonly string[][] _mergeKeys =
         {
             new[] { "assembly" }, new[] { "class", "name" }, new[] { "line", "column" }
@@ -42,19 +41,10 @@ namespace NCoverExplorer.Core
             Root.Sum();
         }
 
-        /// <summary>
-        /// The merged coverage xml.
-        /// </summary>
         public XDocument Document { get; }
 
-        /// <summary>
-        /// The total, whose children are the modules.
-        /// </summary>
         public CoverageNode Root { get; } = new CoverageNode("Total");
 
-        /// <summary>
-        /// The full names of the excluded methods.
-        /// </summary>
         public List<string> Excluded { get; } = new List<string>();
 
         public static CoverageFile Load(IEnumerable<string> fileNames)

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 namespace NCoverExplorer.Core
 {
     /// <summary>
-    /// A module, namespace, class or method of a coverage tree with its counts; a parent's counts
-    /// are the sums of its children's.
+    /// A node of a coverage tree; a parent's counts are the sums of its children's.
     /// </summary>
     public class CoverageNode
     {
@@ -28,24 +27,13 @@ namespace NCoverExplorer.Core
 
         public int UnvisitedFunctions { get; private set; }
 
-        /// <summary>
-        /// The first source line of the node; int.MaxValue when it has no sequence points.
-        /// </summary>
+        // int.MaxValue for a node without sequence points.
         public int FirstLine { get; private set; } = int.MaxValue;
 
-        public double CoveragePercentage
-        {
-            get { return _Percentage(SequencePoints, UnvisitedSequencePoints); }
-        }
+        public double CoveragePercentage => _Percentage(SequencePoints, UnvisitedSequencePoints);
 
-        public double FunctionCoveragePercentage
-        {
-            get { return _Percentage(Functions, UnvisitedFunctions); }
-        }
+        public double FunctionCoveragePercentage => _Percentage(Functions, UnvisitedFunctions);
 
-        /// <summary>
-        /// Returns the child of that name, added when it is not there yet.
-        /// </summary>
         public CoverageNode Child(string name)
         {
             CoverageNode child = Children.Find(c => c.Name == name);
@@ -65,14 +53,11 @@ namespace NCoverExplorer.Core
             FirstLine = Math.Min(FirstLine, line);
         }
 
-        /// <summary>
-        /// Sums the children's counts into this node, after summing theirs.
-        /// </summary>
         internal void Sum()
         {
             if (Children.Count == 0 && SequencePoints > 0)
             {
-                // A method with code is one function, unvisited when none of its points were.
+                // A method with code is one function.
                 Functions = 1;
                 UnvisitedFunctions = VisitCount == 0 ? 1 : 0;
             }

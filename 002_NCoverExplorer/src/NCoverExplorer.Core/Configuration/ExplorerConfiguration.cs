@@ -10,27 +10,15 @@ namespace NCoverExplorer.Core.Configuration
     public class ExplorerConfiguration : IExplorerConfiguration
     {
         private static readonly XmlSerializer _serializer = new XmlSerializer(typeof(ExplorerConfiguration));
+        private static readonly string _defaultFileName = Path.Combine(
+            Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "NCoverExplorer", "NCoverExplorer.config");
 
         public double SatisfactoryCoverageThreshold { get; set; } = 95;
 
-        /// <summary>
-        /// NCoverExplorer/NCoverExplorer.config under the user's application data folder.
-        /// </summary>
-        public static string DefaultFileName
-        {
-            get
-            {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                    "NCoverExplorer", "NCoverExplorer.config");
-            }
-        }
-
-        /// <summary>
-        /// Reads the default settings file, or returns the defaults when there is none.
-        /// </summary>
+        // The defaults when there is no settings file.
         public static ExplorerConfiguration Load()
         {
-            return File.Exists(DefaultFileName) ? Load(DefaultFileName) : new ExplorerConfiguration();
+            return File.Exists(_defaultFileName) ? Load(_defaultFileName) : new ExplorerConfiguration();
         }
 
         public static ExplorerConfiguration Load(string fileName)

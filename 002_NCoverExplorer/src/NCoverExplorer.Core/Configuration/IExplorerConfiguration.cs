@@ -5,9 +5,7 @@ namespace NCoverExplorer.Core.Configuration
     /// </summary>
     public interface IExplorerConfiguration
     {
-        /// <summary>
-        /// The coverage percentage below which a node counts as poorly covered.
-        /// </summary>
+        // A percentage.
         double SatisfactoryCoverageThreshold { get; set; }
     }
 }

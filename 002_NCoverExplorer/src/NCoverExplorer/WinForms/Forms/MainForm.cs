@@ -8,8 +8,7 @@ using NCoverExplorer.Core.Configuration;
 namespace NCoverExplorer.WinForms.Forms
 {
     /// <summary>
-    /// The main window: the merged coverage of the files named on the command line as a tree of
-    /// modules, namespaces, classes and methods, red where below the satisfactory threshold.
+    /// The main window: a coverage tree, red below the satisfactory threshold.
     /// </summary>
     public class MainForm : Form
     {
