@@ -34,7 +34,7 @@ namespace NCoverExplorer.Core
 
         public double FunctionCoveragePercentage => _Percentage(Functions, UnvisitedFunctions);
 
-        public CoverageNode Child(string name)
+        internal CoverageNode Child(string name)
         {
             CoverageNode child = Children.Find(c => c.Name == name);
             if (child == null)
