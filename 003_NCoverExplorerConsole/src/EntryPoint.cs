@@ -212,7 +212,7 @@ namespace NCoverExplorer.Console
         }
         #endregion
 
-        #region _CurrentDomain_UnhandledException
+        #region CurrentDomain_UnhandledException
         /// <summary>
         /// Callback for unhandled exceptions.
         /// </summary>
@@ -241,7 +241,7 @@ namespace NCoverExplorer.Console
         }
         #endregion
 
-        #region _CurrentDomain_AssemblyResolve
+        #region CurrentDomain_AssemblyResolve
         static System.Reflection.Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs e)
         {
             // XmlSerializer probes for a pre-generated "*.XmlSerializers" assembly and generates
