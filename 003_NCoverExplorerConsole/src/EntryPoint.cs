@@ -249,7 +249,7 @@ namespace NCoverExplorer.Console
             // instead of treating the miss as a broken installation.
             if (e.Name.StartsWith("NCoverExplorer.Core.XmlSerializers"))
                 return null;
-             string message =
+            string message =
                 "Unable to locate assembly: " + Environment.NewLine +
                 "  " + e.Name + Environment.NewLine;
             // Every other unresolved assembly is treated as an incomplete installation and ends
